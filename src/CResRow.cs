@@ -25,9 +25,9 @@ namespace DipolFinder
 
         public double l_1
         {
-            // Shorter side: the rounded feed fraction times the unrounded length, e.g. 0.25 ×
-            // 40.123 = 10.03.
-            get { return Convert.ToDouble((this.OCF * this._l_dipol).ToString("0.##")); }
+            // Shorter side: the unrounded feed fraction times the unrounded length, e.g. 0.025 ×
+            // 40 = 1.
+            get { return Convert.ToDouble((this._ocf * this._l_dipol).ToString("0.##")); }
         }
 
         public double l_2

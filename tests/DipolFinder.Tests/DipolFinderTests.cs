@@ -88,5 +88,15 @@ namespace DipolFinder.Tests
             Assert.InRange(CKark.getRs(40, 10), 72.5, 73.5);
             Assert.InRange(CKark.getXs(40, 10, 2), 42, 43);
         }
+
+        [Fact]
+        public void shortSideUsesTheFeedFractionTriedNotTheRoundedOne()
+        {
+            CResRow row = new CResRow();
+            row.l_Dipol = 40;
+            row.OCF = 0.025;
+            Assert.Equal(1, row.l_1);
+            Assert.Equal(39, row.l_2);
+        }
     }
 }
