@@ -12,6 +12,7 @@ namespace DipolFinder
     public static class Program
     {
         private static readonly string[] names = { "f1", "ra1", "xa1", "f2", "ra2", "xa2", "dm", "ldmin", "ldmax", "dld", "dd", "nocf", "mw2" };
+        private const string columns = "{0,10} {1,6} {2,10} {3,10}";
 
         public static int Main(string[] args)
         {
@@ -78,10 +79,10 @@ namespace DipolFinder
             Console.CancelKeyPress -= cancel;
             Console.Error.WriteLine();
 
-            Console.WriteLine("{0,10} {1,6} {2,10} {3,10}", "l_Dipol", "OCF", "l_1", "l_2");
+            Console.WriteLine(columns, "l_Dipol", "OCF", "l_1", "l_2");
             foreach (CResRow row in cfinder.Results)
             {
-                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0,10} {1,6} {2,10} {3,10}", row.l_Dipol, row.OCF, row.l_1, row.l_2));
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, columns, row.l_Dipol, row.OCF, row.l_1, row.l_2));
             }
             Console.WriteLine("zmax " + cfinder.zmax);
             return 0;
