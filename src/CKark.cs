@@ -76,7 +76,7 @@ namespace DipolFinder
         public static double getRs(double lbd, double h)
         {
             // Lengths are in metres, in the same unit as lbd.
-            h = 1 * h;
+            h = VF * h;
             double b = 2 * Math.PI / lbd;
             double _2R = 2 * (C + Math.Log(2 * b * h) - Ci(2 * b * h)) + Math.Sin(2 * b * h) * (Si(4 * b * h) - 2 * Si(2 * b * h)) + Math.Cos(2 * b * h) * (C + Math.Log(b * h) + Ci(4 * b * h) - 2 * Ci(2 * b * h));
             double R = _2R * Z0 / 4 / Math.PI;
@@ -95,7 +95,7 @@ namespace DipolFinder
         /// </summary>
         public static double getXs(double lbd, double h, double d)
         {
-            h = 1 * h;
+            h = VF * h;
             // The diameter is given in millimetres and turned into metres here, so 2 mm becomes
             // 0.002.
             d = d / 1000;
