@@ -77,12 +77,12 @@ namespace DipolFinder
         {
             // Lengths are in metres, in the same unit as lbd.
             h = VF * h;
-            double b = 2 * Math.PI / lbd;
-            double _2R = 2 * (C + Math.Log(2 * b * h) - Ci(2 * b * h)) + Math.Sin(2 * b * h) * (Si(4 * b * h) - 2 * Si(2 * b * h)) + Math.Cos(2 * b * h) * (C + Math.Log(b * h) + Ci(4 * b * h) - 2 * Ci(2 * b * h));
+            double k = 2 * Math.PI / lbd;
+            double _2R = 2 * (C + Math.Log(2 * k * h) - Ci(2 * k * h)) + Math.Sin(2 * k * h) * (Si(4 * k * h) - 2 * Si(2 * k * h)) + Math.Cos(2 * k * h) * (C + Math.Log(k * h) + Ci(4 * k * h) - 2 * Ci(2 * k * h));
             double R = _2R * Z0 / 4 / Math.PI;
             // Division by sin²(kh) moves the resistance to the feed point; it diverges where kh is
             // a multiple of π, that is where h is a multiple of half a wavelength.
-            return R / Math.Sin(b * h) / Math.Sin(b * h);
+            return R / Math.Sin(k * h) / Math.Sin(k * h);
         }
 
         /// <summary>
