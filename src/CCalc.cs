@@ -136,7 +136,7 @@ namespace DipolFinder
 
                 }
                 // Percent of lengths done, assuming prozent starts at 0; the call runs even once
-                // cancellation is pending, so the bar still reaches 100.
+                // cancellation is pending, but prozent no longer counts up, so it stays put.
                 bw.ReportProgress((_prozent * 100) / (ndip));
             }
 
